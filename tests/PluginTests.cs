@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using Plugin.Extensions;
 using Resto.Front.Api;
+using Serilog;
 using Xunit;
 
 // The tests swap the process-wide PluginContext.Log, so they run one at a time.
@@ -36,6 +39,35 @@ namespace Plugin.Tests
             entryPoint.Dispose();
             Assert.Contains(log.Entries.Skip(started), e => e.Message == "TestPlugin stopping");
             Assert.Equal("Plugin stopped.", log.Entries.Last().Message);
+        }
+
+        [Fact]
+        public void IikoSinkWritesEachLevelToItsTerminalLogCall()
+        {
+            var log = new RecordingLog();
+            PluginContext.Log = log;
+            var exception = new InvalidOperationException("boom");
+
+            using (var logger = new LoggerConfiguration().MinimumLevel.Verbose()
+                       .WriteTo.IikoSink(new CultureInfo("de-DE")).CreateLogger())
+            {
+                logger.Error(exception, "error {Value}", 1.5);
+                logger.Error("error");
+                logger.Fatal(exception, "fatal");
+                logger.Warning("warning");
+                logger.Information("information");
+                logger.Debug("debug");
+            }
+
+            Assert.Equal(new[]
+            {
+                ("Error", "error 1,5", exception),
+                ("Error", "error", (Exception)null),
+                ("Error", "fatal", exception),
+                ("Warn", "warning", null),
+                ("Info", "information", null),
+                ("Info", "debug", null),
+            }, log.Entries);
         }
     }
 }

@@ -18,9 +18,8 @@ namespace Plugin.LogEventSinks
             // A null format provider renders with the current culture.
             var message = logEvent.RenderMessage(_formatProvider);
             
-            // Only Error, Information and the rest are told apart: Fatal, Debug and Verbose all
-            // end up as Warn.
-            if (logEvent.Level == LogEventLevel.Error)
+            // Fatal is written as Error, Debug and Verbose as Info, and Warning as Warn.
+            if (logEvent.Level >= LogEventLevel.Error)
             {
                 if (logEvent.Exception != null)
                 {
@@ -32,7 +31,7 @@ namespace Plugin.LogEventSinks
                     PluginContext.Log.Error(message);   
                 }
             }
-            else if (logEvent.Level == LogEventLevel.Information)
+            else if (logEvent.Level <= LogEventLevel.Information)
             {
                 PluginContext.Log.Info(message);
             }
