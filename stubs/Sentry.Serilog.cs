@@ -48,7 +48,7 @@ namespace Sentry.Serilog
             }
             if (logEvent.Level >= _options.MinimumBreadcrumbLevel)
             {
-                // BreadcrumbLevel runs from Debug = -1 to Critical = 3.
+                // BreadcrumbLevel runs from Debug = -1 to Fatal = 3.
                 SentrySdk.AddBreadcrumb(message, level: (BreadcrumbLevel)((int)level - 1));
             }
         }
